@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The game's three scenes, built with the real classes as the editor would have saved them.
-/// In a level the bus starts at the origin, stop k stands at z = 40k, the signals at z = 20 and 60,
+/// In a level the bus starts at z = -10, stop k stands at z = 40k, the signals at z = 20 and 60,
 /// and the traffic loops a circle of radius 30 around x = 100.
 /// </summary>
 public static class Scenes {
@@ -140,7 +140,7 @@ public static class Scenes {
 
 	static GameObject Level(int n, GameObject prefabs) {
 		var level = Make("Level" + n, prefabs);
-		Make("Positionbus", level);
+		Make("Positionbus", level, 0, -10);
 		int stops = (int)typeof(Constant).GetField("Level_Stop_" + n).GetValue(null);
 		for (int k = 1; k <= stops; k++) {
 			var stop = Make("Stop" + k, level, 0, 40 * k).AddComponent<StopController>();
