@@ -69,6 +69,8 @@ public class DriveTests : GameTest {
 	public void EachStopCountsOnceOpensTheDoorAndTheLastEndsTheDrive() {
 		PlayerPrefs.SetInt("openlevel", 1);
 		Drive();
+		MoveBus(0, 46);
+		Assert.Equal(0, PlayerPrefs.GetInt("Stop"));
 		MoveBus(0, 40);
 		Run("wait 0.5");
 		Assert.Equal(1, PlayerPrefs.GetInt("Stop"));
