@@ -159,16 +159,21 @@ public class ScreenTests : GameTest {
 		Assert.Equal(1, Printed("scene: Vechils"));
 	}
 
-	[Fact]
-	public void ResultPaysAFinishedDriveAndItsButtonsWork() {
+	// The menu after a drive of 3 stops and 4 signals that ended with the given "Win".
+	static void Result(int win) {
 		PlayerPrefs.SetInt("Over", 1);
-		PlayerPrefs.SetInt("Win", 2);
+		PlayerPrefs.SetInt("Win", win);
 		PlayerPrefs.SetInt("Stop", 3);
 		PlayerPrefs.SetInt("Traffic", 4);
-		PlayerPrefs.SetInt("CoinT", 100);
-		PlayerPrefs.SetInt("currentlevel", 1);
 		Engine.Load("Menu");
 		Run("wait 0.06");
+	}
+
+	[Fact]
+	public void ResultPaysAFinishedDriveAndItsButtonsWork() {
+		PlayerPrefs.SetInt("CoinT", 100);
+		PlayerPrefs.SetInt("currentlevel", 1);
+		Result(2);
 		Assert.Equal(new[] { "150", "80", "35", "5000", "5265" }, new[] { Text("StopCoins"), Text("SignalCoins"), Text("PassengerCoins"), Text("DriveCoins"), Text("ResultCoins") });
 		Assert.Equal(5365, PlayerPrefs.GetInt("CoinT"));
 		Assert.True(Shown("Completed") && !Shown("TimeUp"));
@@ -180,17 +185,10 @@ public class ScreenTests : GameTest {
 
 	[Fact]
 	public void ResultPaysATimedOutDriveWithoutBonusAndOnlyOnce() {
-		PlayerPrefs.SetInt("Over", 1);
-		PlayerPrefs.SetInt("Win", 1);
-		PlayerPrefs.SetInt("Stop", 3);
-		PlayerPrefs.SetInt("Traffic", 4);
-		Engine.Load("Menu");
-		Run("wait 0.06");
+		Result(1);
 		Assert.Equal("265", Text("ResultCoins"));
 		Assert.True(Shown("TimeUp") && !Shown("Completed"));
-		PlayerPrefs.SetInt("Over", 1);
-		Engine.Load("Menu");
-		Run("wait 0.06");
+		Result(0);
 		Assert.Equal("0", Text("ResultCoins"));
 		Assert.Equal(265, PlayerPrefs.GetInt("CoinT"));
 	}
