@@ -17,20 +17,19 @@ namespace UnityEngine {
 		public override string ToString() { return name; }
 
 		// A copy of the whole hierarchy, placed at the root; references into it point at the copy.
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object {
-			var go = original as GameObject ?? ((Component)(Object)original).gameObject;
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
 			var map = new Dictionary<Object, Object>();
-			var copy = Engine.CopyTree(go, null, map);
+			var copy = Engine.CopyTree((GameObject)original, null, map);
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			foreach (var c in map.Values.OfType<Component>().Where(c => !(c is Transform)))
 				for (var t = c.GetType(); t != typeof(Component); t = t.BaseType)
 					foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 						f.SetValue(c, Engine.Remap(f.GetValue(c), map));
-			return (T)map[original];
+			return copy;
 		}
 
-		public static void Destroy(Object obj) { Engine.sDestroy.Add(obj); }
+		public static void Destroy(Object obj) { Engine.sDestroy.Add((GameObject)obj); }
 	}
 
 	public sealed class GameObject : Object {
@@ -156,7 +155,7 @@ namespace UnityEngine {
 
 		internal static List<GameObject> sObjects = new List<GameObject>();
 		internal static List<Routine> sRoutines = new List<Routine>();
-		internal static List<Object> sDestroy = new List<Object>();
+		internal static List<GameObject> sDestroy = new List<GameObject>();
 		internal static string sLoad;
 		static HashSet<(BoxCollider, BoxCollider)> sContacts = new HashSet<(BoxCollider, BoxCollider)>();
 		static Dictionary<string, Action> sScenes = new Dictionary<string, Action>();
@@ -252,12 +251,7 @@ namespace UnityEngine {
 			return more;
 		}
 
-		static void Remove(Object o) {
-			var go = o as GameObject;
-			if (go == null) {
-				((Component)o).gameObject.mComponents.Remove((Component)o);
-				return;
-			}
+		static void Remove(GameObject go) {
 			foreach (var child in go.transform.mChildren.ToList()) Remove(child.gameObject);
 			go.mDestroyed = true;
 			go.transform.SetParent(null);

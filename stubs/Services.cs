@@ -17,9 +17,9 @@ namespace UnityEngine {
 		public static float time { get; internal set; }
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 
-	public enum KeyCode { None, Backspace, Return, Escape, Space }
+	public enum KeyCode { None, Escape }
 
 	public struct Touch {
 		public TouchPhase phase;
@@ -128,11 +128,9 @@ namespace UnityEngine {
 
 	public class Sprite : Object {
 		public Texture2D texture;
-		public Rect rect;
-		public Vector2 pivot;
 
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) {
-			return new Sprite { texture = texture, rect = rect, pivot = pivot, name = texture.width + "x" + texture.height };
+			return new Sprite { texture = texture, name = texture.width + "x" + texture.height };
 		}
 	}
 
