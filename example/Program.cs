@@ -67,17 +67,19 @@ public static class Host {
 
 	static float Number(string[] a, int i) { return float.Parse(a[i], CultureInfo.InvariantCulture); }
 
-	// The object of that name, an active one before a hidden one.
+	// The objects of that name, active ones before hidden ones.
+	static IOrderedEnumerable<GameObject> AllNamed(string name) {
+		return Engine.Objects.Where(o => o.name == name).OrderBy(o => !o.activeInHierarchy);
+	}
+
 	static GameObject Named(string name) {
-		return Engine.Objects.Where(o => o.name == name).OrderBy(o => !o.activeInHierarchy).FirstOrDefault()
-			?? throw new ArgumentException("no object " + name);
+		return AllNamed(name).FirstOrDefault() ?? throw new ArgumentException("no object " + name);
 	}
 
 	// A button's or an animation's event: the public method on the first component of that name's objects that has it.
 	static void Click(string name, string method, object[] args) {
 		Named(name);
-		var target = Engine.Objects.Where(o => o.name == name).OrderBy(o => !o.activeInHierarchy)
-			.SelectMany(o => o.GetComponents<MonoBehaviour>())
+		var target = AllNamed(name).SelectMany(o => o.GetComponents<MonoBehaviour>())
 			.Select(b => (behaviour: b, method: b.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.Instance)))
 			.FirstOrDefault(t => t.method != null && t.method.GetParameters().Length == args.Length);
 		if (target.behaviour == null) throw new ArgumentException("no " + method + " on " + name);
