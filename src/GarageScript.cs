@@ -160,7 +160,7 @@ public class GarageScript : MonoBehaviour {
     {
         PlayerPrefs.SetInt("CurrentPlayer", _Color);
         mAudioButton.Play();
-        Constant.GameScreen = 4;
+        Constant.GameScreen = 6;
     }
     public void BuyButton()
     {

@@ -153,13 +153,13 @@ public class PlayerController : MonoBehaviour {
             mBreakLight.gameObject.SetActive(false);
         }
 
-        // Example: limit 180 and timer 45.3 give final_timer 134.7, so minutes 2 and seconds 14.7,
-        // shown as "02:15".
+        // Example: limit 180 and timer 45.3 give final_timer 134.7, rounded to 135 seconds, so
+        // minutes 2 and seconds 15, shown as "02:15".
         timer += Time.deltaTime;
         final_timer = Total_Time_Level - timer;
 
-        minutes = Mathf.Floor(final_timer / 60);
-        seconds = final_timer%60;
+        minutes = Mathf.Floor(Mathf.RoundToInt(final_timer) / 60f);
+        seconds = Mathf.RoundToInt(final_timer)%60;
 
         // Timing out sets Win to 1, while StopController sets it to 2 when every stop is done.
         if (final_timer <= 0) {

@@ -40,7 +40,8 @@ public class ReadTextExit : MonoBehaviour {
 
             Debug.Log(www.text);
 
-            mImg = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));
+            if (www.error == null)
+                mImg = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));
 
         }
     }

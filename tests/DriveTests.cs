@@ -45,7 +45,7 @@ public class DriveTests : GameTest {
 		Assert.True(Shown("GearDown") && !Shown("GearUp") && Shown("BreakLight"));
 		Assert.Equal(1, Printed("sound: ReverseSound"));
 		Assert.Equal(1, Printed("sound: Horn"));
-		Assert.StartsWith("02:", Text("Time"));
+		Assert.Equal("03:00", Text("Time"));
 		Run("click HUD OnPauseClick", "wait 0.1");
 		string frozen = Text("Time");
 		Run("wait 2");

@@ -122,7 +122,9 @@ public class ScreenTests : GameTest {
 		Run("click GarageScreen UpColor", "click GarageScreen BuyButton", "dialog 2");
 		Assert.Equal(5000, PlayerPrefs.GetInt("CoinT"));
 		Assert.Equal(1, Printed("ad: rewarded video shown"));
-		Run("click GarageScreen NextButton", "click GarageScreen OnMoreClick", "click GarageScreen BackClick", "wait 0.04");
+		Run("click GarageScreen NextButton", "wait 0.04");
+		Assert.True(Shown("LevelScreen"));
+		Run("click GarageScreen OnMoreClick", "click GarageScreen BackClick", "wait 0.04");
 		Assert.Equal(2, PlayerPrefs.GetInt("CurrentPlayer"));
 		Assert.Equal(1, Printed("OpenURL: https://play.google.com/store/apps/developer?id=Example+Studio"));
 		Assert.True(Shown("MenuScreen"));
