@@ -10,7 +10,7 @@ public class PlayerInitiate : MonoBehaviour {
     IEnumerator Start () {
 
       // currentlevel is 1-based, hence the -1. CurrentPlayer indexes the bus prefabs from 0.
-      GameObject mLevelPrefab =  Instantiate(mLevel_Prefb[PlayerPrefs.GetInt("currentlevel")-1], new Vector3(0, -6, 0), Quaternion.identity) as GameObject;
+      Instantiate(mLevel_Prefb[PlayerPrefs.GetInt("currentlevel")-1], new Vector3(0, -6, 0), Quaternion.identity);
 
         yield return new WaitForSeconds(0.3f);
 
@@ -20,7 +20,7 @@ public class PlayerInitiate : MonoBehaviour {
 
        // The bus spawns at the level's Positionbus marker, at height 1, facing the marker's
        // rotation.
-       GameObject mPlayerPrefab =  Instantiate(mPlayer_Prefb[PlayerPrefs.GetInt("CurrentPlayer")], new Vector3(mPositionBus.transform.position.x, 1, mPositionBus.transform.position.z), mPositionBus.transform.rotation) as GameObject;
+       Instantiate(mPlayer_Prefb[PlayerPrefs.GetInt("CurrentPlayer")], new Vector3(mPositionBus.transform.position.x, 1, mPositionBus.transform.position.z), mPositionBus.transform.rotation);
 
     }
 }

@@ -23,8 +23,7 @@ public class ReadText : MonoBehaviour {
         }
         else {
 
-            string mStringTemp = w.text;
-            splitString = mStringTemp.Split('&');
+            splitString = w.text.Split('&');
 
             StartCoroutine(LoadImageFromURL(splitString[0]));
         }

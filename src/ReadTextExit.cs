@@ -22,8 +22,7 @@ public class ReadTextExit : MonoBehaviour {
         }
         else {
 
-            string mStringTemp = w.text;
-            splitString = mStringTemp.Split('&');
+            splitString = w.text.Split('&');
 
             StartCoroutine(LoadImageFromURL(splitString[0]));
         }
