@@ -3,14 +3,14 @@ using UnityEngine.UI;
 using TheNextFlow.UnityPlugins;
 
 /// <summary>
-/// Vehicle picker: _Color is the index of the shown vehicle (0 to 2), and buying spends the saved
-/// "CoinT" balance.
+/// Vehicle picker: mCurrentPlayer is the index of the shown vehicle (0 to 2), and buying spends the
+/// saved "CoinT" balance.
 /// </summary>
 public class GarageScript : MonoBehaviour {
     public GameObject[] mPlayer;
 
     private Vector3 point;
-    private int _Color;
+    private int mCurrentPlayer;
     private int Total_Coin;
     private Renderer rend;
 
@@ -72,7 +72,7 @@ public class GarageScript : MonoBehaviour {
         for (int i = 0; i < 3; i++)
         {
             // The images for a vehicle show only when it is selected and its flag is not 0.
-            if (Car_Purches[i] != 0 && i == _Color)
+            if (Car_Purches[i] != 0 && i == mCurrentPlayer)
             {
                 myImage[i].gameObject.SetActive(true);
 				powerImage[i].gameObject.SetActive(true);
@@ -84,17 +84,17 @@ public class GarageScript : MonoBehaviour {
             }
         }
         coin_show.text = Total_Coin + string.Empty;
-        if (Car_Purches[_Color] != 0)
+        if (Car_Purches[mCurrentPlayer] != 0)
         {
-            Item_Prise.text = Car_Price[_Color] + string.Empty;
+            Item_Prise.text = Car_Price[mCurrentPlayer] + string.Empty;
         }
-        else if (Car_Purches[_Color] == 0)
+        else if (Car_Purches[mCurrentPlayer] == 0)
         {
             // An owned vehicle is priced at 0, and a price of 0 is what shows Next instead of Buy.
-            Car_Price[_Color] = 0;
-            Item_Prise.text = Car_Price[_Color] + string.Empty;
+            Car_Price[mCurrentPlayer] = 0;
+            Item_Prise.text = Car_Price[mCurrentPlayer] + string.Empty;
         }
-        if (Car_Price[_Color] == 0)
+        if (Car_Price[mCurrentPlayer] == 0)
         {
             mNext_Btn.gameObject.SetActive(true);
             mBuy_Btn.gameObject.SetActive(false);
@@ -112,30 +112,30 @@ public class GarageScript : MonoBehaviour {
 
     public void UpColor()
     {
-        _Color++;
+        mCurrentPlayer++;
         // Stops at the ends rather than wrapping around the three vehicles.
-        if (_Color > 2)
+        if (mCurrentPlayer > 2)
         {
-            _Color = 2;
+            mCurrentPlayer = 2;
         }
         mAudioButton.Play();
-        ChangeJeep(_Color);
+        ChangeJeep(mCurrentPlayer);
     }
     public void DownColor()
     {
-        _Color--;
-        if (_Color < 0)
+        mCurrentPlayer--;
+        if (mCurrentPlayer < 0)
         {
-            _Color = 0;
+            mCurrentPlayer = 0;
         }
         mAudioButton.Play();
-        ChangeJeep(_Color);
+        ChangeJeep(mCurrentPlayer);
     }
-    public void ChangeJeep(int _Color)
+    public void ChangeJeep(int player)
     {
         for (int i = 0; i < 3; i++)
         {
-            if (_Color == i)
+            if (player == i)
             {
                 mPlayer[i].SetActive(true);
                 // Each shown vehicle is moved back to the first vehicle's starting spot.
@@ -158,30 +158,30 @@ public class GarageScript : MonoBehaviour {
     }
     public void NextButton()
     {
-        PlayerPrefs.SetInt("CurrentPlayer", _Color);
+        PlayerPrefs.SetInt("CurrentPlayer", mCurrentPlayer);
         mAudioButton.Play();
         Constant.GameScreen = 6;
     }
     public void BuyButton()
     {
         // Only a vehicle whose flag is 1 can be bought; for any other the button does nothing.
-        if (Car_Purches[_Color] == 1)
+        if (Car_Purches[mCurrentPlayer] == 1)
         {
-            if (Total_Coin >= Car_Price[_Color])
+            if (Total_Coin >= Car_Price[mCurrentPlayer])
             {
                 MobileNativePopups.OpenAlertDialog("Alert!", "Are You Sure Want To Purches This Player.", "Yes", "No",
                         //positive
                         () =>
                         {
-                            // Runs later, when Yes is pressed, so it uses whatever _Color holds at
+                            // Runs later, when Yes is pressed, so it uses whatever mCurrentPlayer holds at
                             // that moment.
-                            Total_Coin -= Car_Price[_Color];
+                            Total_Coin -= Car_Price[mCurrentPlayer];
                             PlayerPrefs.SetInt("CoinT", Total_Coin);
-                            Car_Purches[_Color] = 0;
-                            Car_Price[_Color] = 0;
+                            Car_Purches[mCurrentPlayer] = 0;
+                            Car_Price[mCurrentPlayer] = 0;
                             // Saved under "Purches0" to "Purches2" to match the keys read in
                             // Start.
-                            PlayerPrefs.SetInt("Purches" + _Color, Car_Purches[_Color]);
+                            PlayerPrefs.SetInt("Purches" + mCurrentPlayer, Car_Purches[mCurrentPlayer]);
 
                         },
                 //negative
