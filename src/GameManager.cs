@@ -55,8 +55,8 @@ public class GameManager : MonoBehaviour {
 			mReward.ShowRewardBasedVideo ();
 			Constant.is_RewardShow = false;
 		}
-        // Screen number to array index is screen minus one for 1 to 6, but 7 maps to 6 and 8 maps
-        // to 7; an unlisted number leaves the current screens as they are.
+        // Screen number N shows the pair at index N - 1; an unlisted number leaves the current
+        // screens as they are.
         switch (Constant.GameScreen)
         {
             case 1://logo
